@@ -1,0 +1,124 @@
+using EAD_Project.Models;
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+
+namespace EAD_Project.Controllers
+{
+    public class PatientController : Controller
+    {
+        private MedilabDatabaseEntities2 db = new MedilabDatabaseEntities2();
+
+        public ActionResult Index()
+        {
+            if (Session["Patient"] == null)
+            {
+                return Redirect("~/Home/login");
+            }
+            else
+                return View();
+        }
+
+        public ActionResult Appointment_request_new(int id)
+        {
+            if (Session["Patient"] == null)
+            {
+                return Redirect("~/Home/login");
+            }
+            else
+            {
+                Session["d_id"] = id;
+                return View();
+            }
+        }
+        public ActionResult P_about()
+        {
+            if (Session["Patient"] == null)
+            {
+                return Redirect("~/Home/login");
+            }
+            else
+                return View();
+        }
+        public ActionResult P_contact()
+        {
+            if (Session["Patient"] == null)
+            {
+                return Redirect("~/Home/login");
+            }
+            else
+                return View();
+        }
+        public ActionResult P_home()
+        {
+            if (Session["Patient"] == null)
+            {
+                return Redirect("~/Home/login");
+            }
+            else
+            {
+                var model = db.Doctors.ToList();
+                ViewBag.Doctorss = model;
+                return View();
+            }
+        }
+        public ActionResult Request1(int id)
+        {
+            if (Session["Patient"] == null)
+            {
+                return Redirect("~/Home/login");
+            }
+            else
+            {
+                Session["d_id"] = id;
+                return View("Patient");
+            }
+        }
+        public ActionResult Patient()
+        {
+            return View();
+        }
+        public ActionResult Service(String symptoms, String issues, String status)
+        {
+            if (Session["Patient"] == null)
+            {
+                return Redirect("~/Home/login");
+            }
+            else
+            {
+
+                Request2 ob = new Request2();
+                ob.D_id = (int)(Session["d_id"]);
+                ob.P_id = (int)(Session["uid"]);
+                ob.Issue = issues;
+                ob.SymptomDuration= symptoms;
+                ob.AppointmentStatus = status;
+                db.Request2.Add(ob);
+                db.SaveChanges();
+
+                var model = db.Doctors.ToList();
+                ViewBag.Doctorss = model;
+                return View("p_home");
+            }
+        }
+        public ActionResult View_doctors()
+        {
+            if (Session["Patient"] == null)
+            {
+                return Redirect("~/Home/Login");
+            }
+            else
+                return View();
+        }
+
+        public ActionResult Logout()
+        {
+            Session["Patient"] = null;
+            Session.Abandon();
+            return Redirect("~/Home/Login");
+
+        }
+
+    }
+}
