@@ -18,6 +18,11 @@ namespace EAD_Project.Controllers
         {
             return View();
         }
+        [HttpGet]
+        public ActionResult Login()
+        {
+            return View("Login_new");
+        }
         [HttpPost]
         public ActionResult Login(string fname,string lname,string password)
         {
@@ -28,7 +33,7 @@ namespace EAD_Project.Controllers
                 ViewBag.Msg = "Please fill all the fields.";
                 ViewBag.Fname = fname;
                 ViewBag.Lname = lname;
-                return View("LoginNew");
+                return View("Login_new");
             }
             else
             {
@@ -42,7 +47,7 @@ namespace EAD_Project.Controllers
                         ViewBag.Msg = "Invalid User";
                         ViewBag.Fname = fname;
                         ViewBag.Lname = lname;
-                        return View("Login");
+                        return View("Login_new");
                     } else
                     {
                         Session["Patient"] = fname;
@@ -56,7 +61,7 @@ namespace EAD_Project.Controllers
                 {
                     Session["Doctor"] = fname;
                     Session["uid"] = Doctor.D_id;
-                    return Redirect("/Doctor/D_home");
+                    return Redirect("/Doctor/D_Home");
                 }
             }
         }
