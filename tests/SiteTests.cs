@@ -72,4 +72,18 @@ public class SiteTests
         var missing = await (await Post(browser, "Home/Login", ("fname", "nobody"))).Content.ReadAsStringAsync();
         Assert.Contains("Please fill all the fields.", missing);
     }
+
+    [Fact]
+    public async Task PatientRequestsAnAppointmentWithADoctorFromItsHomePage()
+    {
+        var browser = Browser();
+        var doctor = await SignUp(browser, "doctor");
+        await LogIn(browser, await SignUp(browser, "patient"));
+        var home = await OpenWithLinks(browser, "Patient/P_home");
+        var request = Regex.Match(home, doctor + " Test <a href=\"(/Patient/Request1/\\d+)\"").Groups[1].Value;
+        Assert.Contains("name=\"symptoms\"", await browser.GetStringAsync(request.Replace("Request1", "Appointment_request_new")));
+        Assert.Contains("name=\"symptoms\"", await browser.GetStringAsync(request));
+        var answer = await Post(browser, "Patient/Service", ("symptoms", "2 days"), ("issues", "Fever"), ("status", "Pending"));
+        Assert.Contains(doctor + " Test <a", await answer.Content.ReadAsStringAsync());
+    }
 }

@@ -99,7 +99,7 @@ namespace EAD_Project.Controllers
 
                 var model = db.Doctors.ToList();
                 ViewBag.Doctorss = model;
-                return View("p_home");
+                return View("P_home");
             }
         }
         public ActionResult View_doctors()
