@@ -74,16 +74,27 @@ public class SiteTests
     }
 
     [Fact]
-    public async Task PatientRequestsAnAppointmentWithADoctorFromItsHomePage()
+    public async Task PatientRequestsAnAppointmentAndTheDoctorSeesItAndMarksItDone()
     {
-        var browser = Browser();
-        var doctor = await SignUp(browser, "doctor");
-        await LogIn(browser, await SignUp(browser, "patient"));
-        var home = await OpenWithLinks(browser, "Patient/P_home");
-        var request = Regex.Match(home, doctor + " Test <a href=\"(/Patient/Request1/\\d+)\"").Groups[1].Value;
-        Assert.Contains("name=\"symptoms\"", await browser.GetStringAsync(request.Replace("Request1", "Appointment_request_new")));
-        Assert.Contains("name=\"symptoms\"", await browser.GetStringAsync(request));
-        var answer = await Post(browser, "Patient/Service", ("symptoms", "2 days"), ("issues", "Fever"), ("status", "Pending"));
-        Assert.Contains(doctor + " Test <a", await answer.Content.ReadAsStringAsync());
+        var (patient, doctor) = (Browser(), Browser());
+        var doctorName = await SignUp(doctor, "doctor");
+        var patientName = await SignUp(patient, "patient");
+        await LogIn(patient, patientName);
+        var home = await OpenWithLinks(patient, "Patient/P_home");
+        var request = Regex.Match(home, doctorName + " Test <a href=\"(/Patient/Request1/\\d+)\"").Groups[1].Value;
+        Assert.Contains("name=\"symptoms\"", await patient.GetStringAsync(request.Replace("Request1", "Appointment_request_new")));
+        Assert.Contains("name=\"symptoms\"", await patient.GetStringAsync(request));
+        var issue = "Fever of " + patientName;
+        var answer = await Post(patient, "Patient/Service", ("symptoms", "2 days"), ("issues", issue), ("status", "Pending"));
+        Assert.Contains(doctorName + " Test <a", await answer.Content.ReadAsStringAsync());
+
+        await LogIn(doctor, doctorName);
+        Assert.Contains($"<td>{issue}</td><td>2 days</td><td>Pending</td>", await OpenWithLinks(doctor, "Doctor/D_Home"));
+        var requests = await doctor.GetStringAsync("Doctor/View_requests");
+        var done = Regex.Match(requests, issue + ".*\\s*<td><a href=\"(/Doctor/Done/\\d+)\">Done").Groups[1].Value;
+        var list = await doctor.GetAsync(done);
+        Assert.Equal("/Doctor/View_requests", list.RequestMessage!.RequestUri!.AbsolutePath);
+        Assert.True(list.IsSuccessStatusCode);
+        Assert.Contains("Invalid User", await (await LogIn(Browser(), patientName)).Content.ReadAsStringAsync());
     }
 }

@@ -64,8 +64,9 @@ namespace EAD_Project.Controllers
                 if (model != null)
                 {
                     db.Patients.Remove(model);
+                    db.SaveChanges();
                 }
-                return View("/Doctor/view_requests");
+                return RedirectToAction("View_requests");
             }
         }
 
