@@ -90,11 +90,16 @@ public class SiteTests
 
         await LogIn(doctor, doctorName);
         Assert.Contains($"<td>{issue}</td><td>2 days</td><td>Pending</td>", await OpenWithLinks(doctor, "Doctor/D_Home"));
+        var other = Browser();
+        await LogIn(other, await SignUp(other, "doctor"));
+        Assert.DoesNotContain(issue, await other.GetStringAsync("Doctor/D_Home"));
+        Assert.DoesNotContain(issue, await other.GetStringAsync("Doctor/View_requests"));
         var requests = await doctor.GetStringAsync("Doctor/View_requests");
         var done = Regex.Match(requests, issue + ".*\\s*<td><a href=\"(/Doctor/Done/\\d+)\">Done").Groups[1].Value;
         var list = await doctor.GetAsync(done);
         Assert.Equal("/Doctor/View_requests", list.RequestMessage!.RequestUri!.AbsolutePath);
         Assert.True(list.IsSuccessStatusCode);
-        Assert.Contains("Invalid User", await (await LogIn(Browser(), patientName)).Content.ReadAsStringAsync());
+        Assert.DoesNotContain(issue, await list.Content.ReadAsStringAsync());
+        Assert.Equal("/Patient/P_home", (await LogIn(Browser(), patientName)).RequestMessage!.RequestUri!.AbsolutePath);
     }
 }

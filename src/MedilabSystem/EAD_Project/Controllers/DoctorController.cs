@@ -45,7 +45,7 @@ namespace EAD_Project.Controllers
             else
             {
                 int id = (int)(Session["uid"]);
-                var model = db.Request2.ToList();
+                var model = db.Request2.Where(r => r.D_id == id).ToList();
                 ViewBag.PatientInfo = model;
                 return View();
             }
@@ -59,11 +59,11 @@ namespace EAD_Project.Controllers
             }
             else
             {
-                Patient model = db.Patients.Find(id);
+                Request2 model = db.Request2.Find(id);
                 ViewBag.PatientInfo = model;
                 if (model != null)
                 {
-                    db.Patients.Remove(model);
+                    db.Request2.Remove(model);
                     db.SaveChanges();
                 }
                 return RedirectToAction("View_requests");
@@ -99,7 +99,7 @@ namespace EAD_Project.Controllers
             else
             {
                 int id = (int)(Session["uid"]);
-                var model = db.Request2.ToList();
+                var model = db.Request2.Where(r => r.D_id == id).ToList();
                 ViewBag.PatientInfo = model;
 
                 return View();
