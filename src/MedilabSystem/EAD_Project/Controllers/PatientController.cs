@@ -59,7 +59,7 @@ namespace EAD_Project.Controllers
             else
             {
                 var model = db.Doctors.ToList();
-                ViewBag.Doctorss = model;
+                ViewBag.Doctors = model;
                 return View();
             }
         }
@@ -88,17 +88,17 @@ namespace EAD_Project.Controllers
             else
             {
 
-                Request2 ob = new Request2();
-                ob.D_id = (int)(Session["d_id"]);
-                ob.P_id = (int)(Session["uid"]);
-                ob.Issue = issues;
-                ob.SymptomDuration= symptoms;
-                ob.AppointmentStatus = status;
-                db.Request2.Add(ob);
+                Request2 request = new Request2();
+                request.D_id = (int)(Session["d_id"]);
+                request.P_id = (int)(Session["uid"]);
+                request.Issue = issues;
+                request.SymptomDuration= symptoms;
+                request.AppointmentStatus = status;
+                db.Request2.Add(request);
                 db.SaveChanges();
 
                 var model = db.Doctors.ToList();
-                ViewBag.Doctorss = model;
+                ViewBag.Doctors = model;
                 return View("P_home");
             }
         }
