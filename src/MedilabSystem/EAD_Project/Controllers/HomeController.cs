@@ -40,9 +40,8 @@ namespace EAD_Project.Controllers
                 var Doctor = db.Doctors.Where(d => d.FirstName.Equals(fname) && d.LastName.Equals(lname) && d.Password.Equals(password)).FirstOrDefault();
                 if (Doctor == null)
                 {
-                    MedilabDatabaseEntities2 db = new MedilabDatabaseEntities2();
-                  var  Patient1 = db.Patients.Where(p => p.FirstName.Equals(fname) && p.LastName.Equals(lname) && p.Password.Equals(password)).FirstOrDefault();
-                    if(Patient1 == null)
+                  var  Patient = db.Patients.Where(p => p.FirstName.Equals(fname) && p.LastName.Equals(lname) && p.Password.Equals(password)).FirstOrDefault();
+                    if(Patient == null)
                     {
                         ViewBag.Msg = "Invalid User";
                         ViewBag.Fname = fname;
@@ -52,7 +51,7 @@ namespace EAD_Project.Controllers
                     {
                         Session["Patient"] = fname;
                         ViewBag.Msg = "Valid User";
-                        Session["uid"] = Patient1.P_id;
+                        Session["uid"] = Patient.P_id;
                         return Redirect("/Patient/P_home");
                     }
                     
